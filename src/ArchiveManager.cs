@@ -62,7 +62,7 @@ public class ArchiveManager : MonoBehaviour {
       AchieveManager.ReportAchivement (AchivementIndex.tvcm, 1f);
     }
     if (conBoost2000 >= 3) {
-      AchieveManager.ReportAchivement (AchivementIndex.tvcm_3, 1f);
+      AchieveManager.ReportAchivement (AchivementIndex.tvcm_three, 1f);
     }
 
     // boost400
@@ -71,7 +71,7 @@ public class ArchiveManager : MonoBehaviour {
       AchieveManager.ReportAchivement (AchivementIndex.magazinead, 1f);
     }
     if (conBoost400 >= 3) {
-      AchieveManager.ReportAchivement (AchivementIndex.magazinead_3, 1f);
+      AchieveManager.ReportAchivement (AchivementIndex.magazinead_three, 1f);
     }
 
     // 広告ブースト

@@ -513,7 +513,7 @@ public class DataManager {
       int boost2000Count = GetBuy2000BoostCount() + 1;
       // The repeat achievement is reported on the third purchase and on every purchase after it.
       if(boost2000Count >= 3) {
-         AchieveManager.ReportAchivement(AchivementIndex.tvcm_3, 1f);
+         AchieveManager.ReportAchivement(AchivementIndex.tvcm_three, 1f);
       }
       PlayerPrefs.SetInt(DataManager.PP_BOOST_2000_COUNT, boost2000Count);
    }
@@ -532,7 +532,7 @@ public class DataManager {
 
          int boost400Count = GetBuy400BoostCount() + 1;
          if(boost400Count >= 3) {
-            AchieveManager.ReportAchivement(AchivementIndex.magazinead_3, 1f);
+            AchieveManager.ReportAchivement(AchivementIndex.magazinead_three, 1f);
          }
          PlayerPrefs.SetInt(DataManager.PP_BOOST_400_COUNT, boost400Count);
 

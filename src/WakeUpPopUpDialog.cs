@@ -34,7 +34,7 @@ public class WakeUpPopUpDialog : DefaultPopUpDialog {
     SingletonMonoBehaviour<AppManager>.Instance.Google.LogEvent("RecomendCameraDialog", "SelectItem", "InGame", (long)DataManager.GetSleepingCapital());
 
 		// Leaves the dialog open during the purchase, and the offline income is not added here.
-		AppPurchaseManager.Instance.BuyItem(SPECIAL_ITEM_INDEX.CAMERA);
+		AppPurchaseManager.Instance.BuyItem((int)SPECIAL_ITEM_INDEX.CAMERA);
 	}
 
 	public override void Close() {
