@@ -286,7 +286,7 @@ public class DataManager {
 
          // The strength is picked at random from the table and saved, so the same value is used
          // after a restart.
-         float itemAffect = ItemManager.CAMERA_AFFECT[UnityEngine.Random.Range(0, ItemManager.CAMERA_AFFECT.Length - 1)];
+         float itemAffect = ItemManager.CAMERA_AFFECT[UnityEngine.Random.Range(0, ItemManager.CAMERA_AFFECT.Length)];
          DataManager.cameraPower = itemAffect;
          PlayerPrefs.SetFloat(DataManager.PP_CAMERA_POWER, itemAffect);
          SingletonMonoBehaviour<PopUpManager>.Instance.PopGachaPopUp(SPECIAL_ITEM_INDEX.CAMERA, itemAffect);
@@ -505,7 +505,7 @@ public class DataManager {
       DataManager.boost2000StartTime = GetBoostStartTime(DataManager.PP_BOOST_2000_START_TIME);
       AchieveManager.ReportAchivement(AchivementIndex.tvcm, 1f);
 
-      float itemAffect = ItemManager.BOOST_2000_AFFECT[UnityEngine.Random.Range(0, ItemManager.BOOST_2000_AFFECT.Length - 1)];
+      float itemAffect = ItemManager.BOOST_2000_AFFECT[UnityEngine.Random.Range(0, ItemManager.BOOST_2000_AFFECT.Length)];
       DataManager.boost2000Power = itemAffect;
       PlayerPrefs.SetFloat(DataManager.PP_BOOST_2000_POWER, itemAffect);
       SingletonMonoBehaviour<PopUpManager>.Instance.PopGachaPopUp(SPECIAL_ITEM_INDEX.BOOST_2000, itemAffect);
@@ -524,7 +524,7 @@ public class DataManager {
          PlayerPrefs.SetString(DataManager.PP_BOOST_400_START_TIME, System.DateTime.Now.Ticks.ToString());
          DataManager.boost400StartTime = GetBoostStartTime(DataManager.PP_BOOST_400_START_TIME);
 
-         float itemAffect = ItemManager.BOOST_400_AFFECT[UnityEngine.Random.Range(0, ItemManager.BOOST_400_AFFECT.Length - 1)];
+         float itemAffect = ItemManager.BOOST_400_AFFECT[UnityEngine.Random.Range(0, ItemManager.BOOST_400_AFFECT.Length)];
          DataManager.boost400Power = itemAffect;
          PlayerPrefs.SetFloat(DataManager.PP_BOOST_400_POWER, itemAffect);
          SingletonMonoBehaviour<PopUpManager>.Instance.PopGachaPopUp(SPECIAL_ITEM_INDEX.BOOST_400, itemAffect);

@@ -52,14 +52,14 @@ public class GachaPopUpDialog : DefaultPopUpDialog {
         {
             Title.text = ItemManager.SPECIAL_ITEM_NAME[(int)SPECIAL_ITEM_INDEX.BOOST_2000];
             Icon.sprite = SingletonMonoBehaviour<AchieveManager>.Instance.LongIcon[ItemManager.GetSpecialIconIndexByID(ID)];
-            Decription.text = "自動売上が増加"; valueString = "72時間、自動売上が" + per.ToString() + "%増加";
+            Decription.text = "自動売上が増加"; valueString = "24時間、自動売上が" + per.ToString() + "%増加";
         }
         //400円なら
         else if (ID ==SPECIAL_ITEM_INDEX.BOOST_400  )
         {
            Title.text = ItemManager.SPECIAL_ITEM_NAME[(int)SPECIAL_ITEM_INDEX.BOOST_400 ];
            Icon.sprite = SingletonMonoBehaviour<AchieveManager>.Instance.LongIcon[ItemManager.GetSpecialIconIndexByID(ID)];
-            Decription.text = "自動売上が増加"; valueString = "24時間、自動売上が" + per.ToString() + "%増加";
+            Decription.text = "自動売上が増加"; valueString = "72時間、自動売上が" + per.ToString() + "%増加";
         }
         //それ以外なら
         else
