@@ -19,8 +19,6 @@ public sealed class GameHost
         Scenes.Register();
     }
 
-    public bool Paused { get { return paused; } }
-
     public void Start()
     {
         Engine.Start("Init");

@@ -18,11 +18,10 @@ public static class Scenes
         Engine.AddScene("Archive", Archive);
     }
 
-    static GameObject Obj(string name, Transform parent = null, bool active = true)
+    static GameObject Obj(string name, Transform parent = null)
     {
         var go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent);
-        go.SetActive(active);
         return go;
     }
 

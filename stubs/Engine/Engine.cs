@@ -32,7 +32,7 @@ namespace StandIn
         public static TextWriter Log = Console.Error;
 
         public static float Time { get; private set; }
-        public static int FrameCount { get; private set; }
+        static int FrameCount;
         public static bool QuitRequested { get; internal set; }
         public static string ActiveScene { get; private set; }
 

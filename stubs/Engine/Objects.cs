@@ -49,11 +49,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         /// <summary>Takes effect at the end of the frame, children included.</summary>
         public static void Destroy(Object obj)
         {
@@ -120,16 +115,6 @@ namespace UnityEngine
                 if (c is T t && !c.destroyed) return t;
             }
             return default(T);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            var found = new List<T>();
-            foreach (var c in components)
-            {
-                if (c is T t && !c.destroyed) found.Add(t);
-            }
-            return found.ToArray();
         }
 
         public T AddComponent<T>() where T : Component

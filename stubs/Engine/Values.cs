@@ -21,11 +21,6 @@ namespace UnityEngine
         public Vector3(float x, float y) : this(x, y, 0f)
         {
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public struct Quaternion
@@ -58,11 +53,6 @@ namespace UnityEngine
 
         public static Color red { get { return new Color(1f, 0f, 0f); } }
         public static Color black { get { return new Color(0f, 0f, 0f); } }
-
-        public override string ToString()
-        {
-            return this.Equals(red) ? "red" : this.Equals(black) ? "black" : "rgba(" + r + ", " + g + ", " + b + ", " + a + ")";
-        }
     }
 
     public static class Mathf

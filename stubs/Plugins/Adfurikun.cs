@@ -8,7 +8,6 @@ public class AdfurikunMovieRewardUtility : MonoBehaviour
 {
     public enum ADF_MovieStatus
     {
-        NOT_PREPARED,
         READY_FINISH,
         OPEN,
         PLAY_FINISH,

@@ -48,26 +48,16 @@ namespace UnityEngine.Purchasing
     public enum ProductType
     {
         Consumable,
-        NonConsumable,
-        Subscription,
     }
 
     public enum PurchaseProcessingResult
     {
         Complete,
-        Pending,
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
-        ProductUnavailable,
-        SignatureInvalid,
-        UserCancelled,
         PaymentDeclined,
-        DuplicateTransaction,
-        Unknown,
     }
 
     public enum InitializationFailureReason
@@ -79,15 +69,12 @@ namespace UnityEngine.Purchasing
 
     public enum FakeStoreUIMode
     {
-        Default,
         StandardUser,
-        DeveloperUser,
     }
 
     public sealed class ProductDefinition
     {
         public string id { get; internal set; }
-        public ProductType type { get; internal set; }
     }
 
     public sealed class ProductMetadata
@@ -169,7 +156,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            definitions.Add(new ProductDefinition { id = id, type = type });
+            definitions.Add(new ProductDefinition { id = id });
             return this;
         }
     }
