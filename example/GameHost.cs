@@ -29,15 +29,14 @@ public sealed class GameHost
         for (int i = 0; i < count && !Engine.QuitRequested; i++) Engine.Frame();
     }
 
-    /// <summary>Lets the seconds pass: 60 frames a second, paced on the clock when asked; while paused only the time passes.</summary>
-    public void Wait(double seconds, bool paced)
+    /// <summary>Lets the seconds pass: 60 frames a second, paced on the clock; while paused only the time passes.</summary>
+    public void Wait(double seconds)
     {
         int frames = (int)Math.Round(seconds * 60);
         var clock = System.Diagnostics.Stopwatch.StartNew();
         for (int i = 0; i < frames && !Engine.QuitRequested; i++)
         {
             if (!paused) Engine.Frame();
-            if (!paced) continue;
             int ahead = (int)((i + 1) * 1000.0 / 60 - clock.ElapsedMilliseconds);
             if (ahead > 0) Thread.Sleep(ahead);
         }
@@ -70,13 +69,18 @@ public sealed class GameHost
         if (button != null && Matches(t, path, path.Length - 1))
         {
             seen = true;
-            if (button.enabled && button.interactable)
+            if (Pressable(button))
             {
                 found = button;
                 return;
             }
         }
         foreach (Transform child in t) Search(child, path, ref found, ref seen);
+    }
+
+    static bool Pressable(Button button)
+    {
+        return button.enabled && button.interactable;
     }
 
     static bool Matches(Transform t, string[] path, int i)
@@ -122,7 +126,7 @@ public sealed class GameHost
         var image = t.GetComponent<Image>();
         if (image != null && image.sprite != null) screen.Append(" <").Append(image.sprite.name).Append('>');
         var button = t.GetComponent<Button>();
-        if (button != null) screen.Append(button.enabled && button.interactable ? " [button]" : " [button, can't press]");
+        if (button != null) screen.Append(Pressable(button) ? " [button]" : " [button, can't press]");
         var tween = t.GetComponent<EasyTween>();
         if (tween != null) screen.Append(tween.Opened ? " (open)" : " (closed)");
         screen.AppendLine();
@@ -143,7 +147,7 @@ public sealed class GameHost
                 break;
             case "wait":
                 double seconds;
-                if (double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Wait(seconds, true);
+                if (double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Wait(seconds);
                 else Engine.Out.WriteLine("wait takes seconds, e.g. wait 2.5");
                 break;
             case "pause":
