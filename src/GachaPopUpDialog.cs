@@ -45,8 +45,8 @@ public class GachaPopUpDialog : DefaultPopUpDialog {
 	}
     public void SetUp(SPECIAL_ITEM_INDEX ID, float ratio)
     {
-        // Rounded up, so a ratio of 1.234 shows 124%.
-        per = Mathf.CeilToInt(ratio * 100);
+        // Rounded to the nearest whole percent, so a ratio of 0.15 shows 15%.
+        per = Mathf.RoundToInt(ratio * 100);
         //2000円なら
         if(ID == SPECIAL_ITEM_INDEX.BOOST_2000)
         {

@@ -40,4 +40,14 @@ public class ShopRulesTest : GameTest
         Host.Frames(160);
         Assert.Equal("72時間、自動売上が10%増加", ChildText("popUp", "Value"));
     }
+
+    [Fact]
+    public void GachaPopupShowsTheSmallBoostsTopTierAsItsOwnPercent()
+    {
+        StartGame();
+        PopUpManager.Instance.PopGachaPopUp(SPECIAL_ITEM_INDEX.BOOST_400, ItemManager.BOOST_400_AFFECT[2]);
+        Host.Frames(170);
+        Assert.Equal("15%", ChildText("popUp", "message"));
+        Assert.Equal("72時間、自動売上が15%増加", ChildText("popUp", "Value"));
+    }
 }

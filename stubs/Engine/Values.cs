@@ -66,6 +66,11 @@ namespace UnityEngine
         {
             return (int)Math.Floor(f);
         }
+
+        public static int RoundToInt(float f)
+        {
+            return (int)Math.Round(f);
+        }
     }
 
     public static class Random
