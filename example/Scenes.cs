@@ -258,29 +258,34 @@ public static class Scenes
         view.SaleBatch = Obj("SaleBadge", view.SpecialItemBtn.transform);
         view.CloseScrollViewArea = Btn("CloseArea", parent, view, "CloseScrollView").gameObject;
 
-        view.NormalItemNodePrefab = Engine.Prefab(() =>
+        view.NormalItemNodePrefab = Node<NormalItemBtn>("NormalItemNode", "ClickSelf", item =>
         {
-            var node = Obj("NormalItemNode");
-            var item = node.AddComponent<NormalItemBtn>();
-            Press(node, item, "ClickSelf");
-            item.Icon = Picture("Icon", node.transform);
-            item.ItemNameTx = Label("Name", node.transform);
-            item.ItemLvTx = Label("Level", node.transform);
-            item.ItemCostTx = Label("Cost", node.transform);
-            item.ItemValueTx = Label("Value", node.transform);
-            return node;
+            item.Icon = Picture("Icon", item.transform);
+            item.ItemNameTx = Label("Name", item.transform);
+            item.ItemLvTx = Label("Level", item.transform);
+            item.ItemCostTx = Label("Cost", item.transform);
+            item.ItemValueTx = Label("Value", item.transform);
         });
-        view.SpecialItemNodePrefab = Engine.Prefab(() =>
+        view.SpecialItemNodePrefab = Node<SpecialItemBtn>("SpecialItemNode", "ClickSelf", item =>
         {
-            var node = Obj("SpecialItemNode");
-            var item = node.AddComponent<SpecialItemBtn>();
-            Press(node, item, "ClickSelf");
-            item.Icon = Picture("Icon", node.transform);
-            item.ItemNameTx = Label("Name", node.transform);
-            item.ItemDescriptionTx = Label("Description", node.transform);
-            item.ItemCostTx = Label("Cost", node.transform);
-            item.TimerBatch = Obj("TimerBadge", node.transform);
+            item.Icon = Picture("Icon", item.transform);
+            item.ItemNameTx = Label("Name", item.transform);
+            item.ItemDescriptionTx = Label("Description", item.transform);
+            item.ItemCostTx = Label("Cost", item.transform);
+            item.TimerBatch = Obj("TimerBadge", item.transform);
             item.timerTx = Label("Timer", item.TimerBatch.transform);
+        });
+    }
+
+    /// <summary>A list entry prefab: its component, called by a tap on the entry, and the fields it reads.</summary>
+    static GameObject Node<T>(string name, string method, Action<T> fields) where T : Component
+    {
+        return Engine.Prefab(() =>
+        {
+            var node = Obj(name);
+            var item = node.AddComponent<T>();
+            Press(node, item, method);
+            fields(item);
             return node;
         });
     }
@@ -296,17 +301,13 @@ public static class Scenes
         list.Tween = scroll.AddComponent<EasyTween>();
         list.Content = Obj("Games", scroll.transform);
         list.CloseScrollViewArea = Btn("GameListClose", parent, list, "ClickCloseBtn").gameObject;
-        list.GameBtnPrefab = Engine.Prefab(() =>
+        list.GameBtnPrefab = Node<GameItemBtn>("GameButton", "Click", item =>
         {
-            var node = Obj("GameButton");
-            var item = node.AddComponent<GameItemBtn>();
-            Press(node, item, "Click");
-            item.Icon = Picture("Icon", node.transform);
-            item.PriceIcon = Picture("Price", node.transform);
-            item.Title = Label("Title", node.transform);
-            item.Description = Label("Description", node.transform);
+            item.Icon = Picture("Icon", item.transform);
+            item.PriceIcon = Picture("Price", item.transform);
+            item.Title = Label("Title", item.transform);
+            item.Description = Label("Description", item.transform);
             item.FeeGame = new Sprite("fee_game");
-            return node;
         });
     }
 
@@ -338,15 +339,11 @@ public static class Scenes
         archive.Content = Obj("Medals", root.transform);
         archive.allCapital = Label("AllCapital", root.transform);
         archive.speedIncome = Label("Speed", root.transform);
-        archive.ArchievementMedalPrefab = Engine.Prefab(() =>
+        archive.ArchievementMedalPrefab = Node<AchievementMedal>("Medal", "Click", item =>
         {
-            var medal = Obj("Medal");
-            var item = medal.AddComponent<AchievementMedal>();
-            Press(medal, item, "Click");
-            item.Icon = Picture("Icon", medal.transform);
-            item.Ribon = Obj("Ribbon", medal.transform);
+            item.Icon = Picture("Icon", item.transform);
+            item.Ribon = Obj("Ribbon", item.transform);
             item.RibonTx = Label("RibbonText", item.Ribon.transform);
-            return medal;
         });
         Btn("Back", root.transform, archive, "ClickBackButton");
     }

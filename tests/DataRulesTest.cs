@@ -24,7 +24,7 @@ public class DataRulesTest : GameTest
         PlayerPrefs.SetInt("normalItemLevel_0", 3);
         PlayerPrefs.SetInt("normalItemLevel_2", 1);
         Assert.Equal(1, DataManager.GetUnlockItemNomber());
-        for (int i = 0; i < 13; i++) PlayerPrefs.SetInt("normalItemLevel_" + i, 1);
+        Levels(13, 1);
         Assert.Equal(13, DataManager.GetUnlockItemNomber());
     }
 

@@ -53,6 +53,12 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.SetString(key, TicksAgo(seconds).ToString());
     }
 
+    /// <summary>The first items owned at the given level.</summary>
+    protected static void Levels(int count, int level)
+    {
+        for (int i = 0; i < count; i++) PlayerPrefs.SetInt("normalItemLevel_" + i, level);
+    }
+
     protected static string TextOf(string name)
     {
         return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;

@@ -144,7 +144,7 @@ public class JobsTest : GameTest
     [Fact]
     public void Job08_BuyingTheWorldResetsAndShowsThePlanet()
     {
-        for (int i = 0; i < 12; i++) PlayerPrefs.SetInt("normalItemLevel_" + i, 10);
+        Levels(12, 10);
         PlayerPrefs.SetInt("normalItemLevel_11", 9);
         PlayerPrefs.SetString("totalCapital", "200000000000000");
         StartGame();
@@ -383,7 +383,7 @@ public class JobsTest : GameTest
     [Fact]
     public void Job19_StreetTrafficMovesAndLeavesUnderTheSunAndClouds()
     {
-        for (int i = 0; i < 5; i++) PlayerPrefs.SetInt("normalItemLevel_" + i, 1);
+        Levels(5, 1);
         StartGame();
         Host.Frames(60 * 9);
         var walker = GameObject.Find("Walker(Clone)");

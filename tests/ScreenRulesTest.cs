@@ -5,11 +5,6 @@ using Xunit;
 /// <summary>The investment badge, the buildings and the street, by what is owned.</summary>
 public class ScreenRulesTest : GameTest
 {
-    static void Levels(int count, int level)
-    {
-        for (int i = 0; i < count; i++) PlayerPrefs.SetInt("normalItemLevel_" + i, level);
-    }
-
     [Fact]
     public void BadgeStopsAtAMaxedItem()
     {
