@@ -137,9 +137,9 @@ public class IncremeterManager : SingletonMonoBehaviour<IncremeterManager>
 
         noCameraRate = noCameraRate - cameraRate;
 
-        // Starts from any sleeping capital already stored, so payouts from earlier absences that
-        // were never collected accumulate.
-        ulong tempIncome = DataManager.GetSleepingCapital();
+        // Starts from zero; sleeping capital already stored from earlier absences that were never
+        // collected is added after this absence's payout is weighted.
+        ulong tempIncome = 0;
 
         // The split path is taken only when a boost ran out during the absence; otherwise every
         // second gets the current boost state.
@@ -230,9 +230,9 @@ public class IncremeterManager : SingletonMonoBehaviour<IncremeterManager>
             tempIncome += GetIncomeByPastSeconds(pastSeconds);
         }
 
-        // The whole accumulated amount, earlier stored capital included, is weighted by the camera
-        // split and truncated to ulong.
-        tempIncome = (ulong)(tempIncome * noCameraRate * DataManager.GetSleepingPower()
+        // This absence's payout is weighted by the camera split and truncated to ulong; earlier
+        // stored capital, weighted when it was counted, is added as it is.
+        tempIncome = DataManager.GetSleepingCapital() + (ulong)(tempIncome * noCameraRate * DataManager.GetSleepingPower()
                     + tempIncome * cameraRate * DataManager.GetSleepingWithCameraPower());
 
         Debug.Log("TempIncome:" + tempIncome + "/ no " + noCameraRate + ":with " + cameraRate);
@@ -278,7 +278,10 @@ public class IncremeterManager : SingletonMonoBehaviour<IncremeterManager>
             ulong tempIncome = GetIncomeByPastSeconds(timeElapsed);
             capital += tempIncome;
             DataManager.AllCapitalInGame += tempIncome;
-            timeElapsed = 0;
+            // Only the time that the whole units paid for is used up; the fraction left over is
+            // paid in a later frame.
+            timeElapsed -= (float)(tempIncome / (income * (DataManager.IsActive2000Boost() ? DataManager.Get2000BoostPower() : 1) *
+                                                 (DataManager.IsActive400Boost() ? DataManager.Get400BoostPower() : 1)));
         }
 
     }

@@ -61,14 +61,14 @@ public class NormalItemView : SingletonMonoBehaviour<NormalItemView> {
 		// capital 300 give a badge of 1.
 		int batchNum = 0;
 		for (int i = 0; i < normalItemCosts.Length; i++) {
-			// -1は最大レベルのアイテム、0は未解放のアイテムで、そこで集計を打ち切る
-			if (normalItemCosts[i] == 0 || normalItemCosts[i] == -1) {
-				// Items unlock in order, so the first locked or maxed entry ends the count. Any
-				// items after a maxed one are never counted.
+			// -1は最大レベルのアイテムで数えずに次へ、0は未解放のアイテムで、そこで集計を打ち切る
+			if (normalItemCosts[i] == 0) {
+				// Items unlock in order, so the first locked entry ends the count; a maxed entry is
+				// skipped and the items after it are still counted.
 				break;
 			} else {
         // 所持金がアイテムコストを超えていたら使用可能
-        if(SingletonMonoBehaviour<IncremeterManager>.Instance.capital >= normalItemCosts[i]) {
+        if(normalItemCosts[i] != -1 && SingletonMonoBehaviour<IncremeterManager>.Instance.capital >= normalItemCosts[i]) {
           //最後の世界暦アイテムの場合はフラグチェックをする
           if (i == normalItemCosts.Length-1 && DataManager.CheckIsBuyWorld()) {
             batchNum++;

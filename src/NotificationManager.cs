@@ -27,8 +27,8 @@ public class NotificationManager
         addNotification(3, "社長！そろそろ会社に…", "社長！放置し過ぎると会社が倒産します…", 12 * 60 * 60);
         addNotification(4, "社長！社員が混乱してます！", "社長！方針頂けないと会社が回りません！", 18 * 60 * 60);
         addNotification(5, "社長！もう…限界です…", "社長…限界です…今すぐ会社に戻ってください！", 23 * 60 * 60);
-        // Reuses id 5, so it takes the place of the 23 hour reminder under the same id.
-        addNotification(5, "社長！倒産しました…", "社長…会社が潰れてしまいました…", 23 * 60 * 60 + 60*1);
+        // An id of its own, so it does not take the place of the 23 hour reminder.
+        addNotification(8, "社長！倒産しました…", "社長…会社が潰れてしまいました…", 23 * 60 * 60 + 60*1);
         addNotification(6, "もう戻らないのですか？", "社長！今ならまだやり直せます…", 48 * 60 * 60);
         addNotification(7, "社員が路頭に…", "元社員達が路頭に迷ってます…助けて！", 72 * 60 * 60);
     }

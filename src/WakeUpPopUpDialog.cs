@@ -14,9 +14,8 @@ public class WakeUpPopUpDialog : DefaultPopUpDialog {
 	}
 
 	public void ClickOK () {
-		// Closes through base.Close, not the override, so isWakeUpNoCamera is not cleared on this
-		// path.
-		base.Close ();
+		// Closes through the override, so isWakeUpNoCamera is cleared on this path too.
+		Close ();
 
     // カメラを所持していない場合
     if (!DataManager.IsActiveCamera()) {

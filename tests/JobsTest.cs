@@ -79,6 +79,13 @@ public class JobsTest : GameTest
         Host.Quit();
         NewHost();
         Assert.Equal(0.5 + 0.5 * 1.01f, DataManager.GetIncomeSpeed(), 6);
+
+        PlayerPrefs.SetInt("normalItemLevel_3", 10);
+        StartGame();
+        before = Capital;
+        Host.Frames(60);
+        ulong perSecond = (ulong)IncremeterManager.Instance.income;
+        Assert.InRange(Capital - before, perSecond - 1, perSecond + 1);
     }
 
     [Fact]
@@ -258,8 +265,8 @@ public class JobsTest : GameTest
         StartGame();
         double income = IncremeterManager.Instance.income;
         Host.Pause();
-        Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7 }, AndroidNotifications.Scheduled.Keys);
-        Assert.Equal("社長！倒産しました…", AndroidNotifications.Scheduled[5].Title);
+        Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, AndroidNotifications.Scheduled.Keys);
+        Assert.Equal("社長！もう…限界です…", AndroidNotifications.Scheduled[5].Title);
         StartedAgo("appIntoSleepTime", 3600);
         Host.Resume();
         Host.Frames(1);
@@ -272,6 +279,7 @@ public class JobsTest : GameTest
         ulong before = Capital;
         Host.Click("wakeupPopUp/OK");
         Assert.InRange(Capital - before, earned, earned + 1);
+        Assert.False(PopUpManager.Instance.isWakeUpNoCamera);
     }
 
     [Fact]

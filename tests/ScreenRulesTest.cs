@@ -6,13 +6,13 @@ using Xunit;
 public class ScreenRulesTest : GameTest
 {
     [Fact]
-    public void BadgeStopsAtAMaxedItem()
+    public void BadgeCountsPastAMaxedItem()
     {
         PlayerPrefs.SetInt("normalItemLevel_0", 200);
         PlayerPrefs.SetInt("normalItemLevel_1", 1);
         PlayerPrefs.SetString("totalCapital", "1000000");
         StartGame();
-        Assert.True(GameObject.Find("Badge") == null);
+        Assert.Equal("2", ChildText("Badge", "Count"));
     }
 
     [Fact]

@@ -9,7 +9,7 @@ public class SleepRulesTest : GameTest
     [InlineData(0.5, 0, 0, 1000UL, 1000UL)]      // under a second: nothing is paid, nothing weighted
     [InlineData(3600, 88200, 0, 0UL, 135UL)]     // 2000 boost ended 1800 s into the sleep: split
     [InlineData(3600, 0, 261900, 0UL, 517UL)]    // camera covered a quarter of the sleep
-    [InlineData(3600, 0, 0, 1000UL, 140UL)]      // stored capital is added, then weighted
+    [InlineData(3600, 0, 0, 1000UL, 1090UL)]     // stored capital is kept as it is; only the new time is weighted
     public void SleepingCapital(double asleep, double boostAgo, double cameraAgo, ulong stored, ulong expected)
     {
         long now = DateTime.Now.Ticks;
