@@ -121,7 +121,7 @@ public class AppPurchaseManager : SingletonMonoBehaviour<AppPurchaseManager>, IS
 
 		var builder = ConfigurationBuilder.Instance(module);
 		builder.Configure<IGooglePlayConfiguration>().SetPublicKey("YOUR_GOOGLE_PLAY_LICENSE_KEY");
-		for(int i = 0; i < 5 ; i++){
+		for(int i = 0; i < ItemManager.SPECIAL_ITEM_SUM_FOR_REAL ; i++){
 			builder.AddProduct(ItemManager.SPECIAL_ITEM_ID[i], ProductType.Consumable, new IDs
 				{
 					{ ItemManager.SPECIAL_ITEM_ID[i], AppleAppStore.Name},

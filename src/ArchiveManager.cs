@@ -86,7 +86,7 @@ public class ArchiveManager : MonoBehaviour {
 
 		string[] ach = AchieveManager.AchievementID_Android;
 		// Builds 46 medals. AchievementID_Android must have at least this many entries.
-		for (int i = 0; i < 46; i++) {
+		for (int i = 0; i < AchieveManager.ACHIEVEMENT_SUM; i++) {
 			GameObject nodeObj = Instantiate (ArchievementMedalPrefab);
 			nodeObj.transform.SetParent (Content.transform);
 			nodeObj.transform.localScale = new Vector3 (1f, 1f, 1f);

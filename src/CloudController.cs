@@ -11,10 +11,10 @@ public class CloudController : MonoBehaviour {
     {
         var position = transform.localPosition;
         // Drifts left half a unit per frame, so it depends on frame rate.
-        float nextX = position.x + -0.5f;
+        float nextX = position.x + SkyController.CLOUD_SPEED;
         transform.localPosition = new Vector3(nextX, position.y, position.z);
         // Destroyed once past -500 local x so spent clouds don't pile up.
-        if (nextX < -500)
+        if (nextX < SkyController.CLOUD_END_X)
         {
             Destroy(gameObject);
         }

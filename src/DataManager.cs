@@ -107,7 +107,7 @@ public class DataManager {
    // 現在の資産を0に。
    public static void ClearAllLevelAndCapital() {
       DataManager.SetCapital(0U);
-      for(int i = 0; i < 13; i++) {
+      for(int i = 0; i < ItemManager.NORMAL_ITEM_SUM; i++) {
          DataManager.ClearItemLevel(i);
       }
    }
@@ -150,7 +150,7 @@ public class DataManager {
 
    public static double GetIncome() {
       double income = 0;
-      for(int itemNo = 0; itemNo < 13; itemNo++) {
+      for(int itemNo = 0; itemNo < ItemManager.NORMAL_ITEM_SUM; itemNo++) {
          // Items 0 and 12 add nothing to passive income. Item 0 is the tap item read by
          // GetTapIncomeByLevel.
          if(itemNo == 0 || itemNo == 12) {
@@ -176,7 +176,7 @@ public class DataManager {
 
    public static bool CheckIsBuyWorld() {
       // Reaching level 10 on item 11 is what counts as buying the world.
-      if(DataManager.GetNormalItemLevel(11) >= 10) {
+      if(DataManager.GetNormalItemLevel(11) >= ItemManager.NEED_COUNTRY_LEVEL_BUYING_WORLD) {
          return true;
       }
       return false;
@@ -189,7 +189,7 @@ public class DataManager {
    public static double GetItemIncomeByLevel(int itemNo, int itemLv) {
       double income = ItemManager.NORMAL_ITEM_DEFAULT_VALUE[itemNo];
       for(int lv = 0; lv < itemLv; lv++) {
-         income *= 1.01f;
+         income *= 1 + ItemManager.ITEM_VALUE_RATIO_BY_LV;
       }
       return income;
    }
@@ -211,7 +211,7 @@ public class DataManager {
    public static double GetItemCostByLevel(int itemNo, int itemLv) {
       double cost = ItemManager.NORMAL_ITEM_DEFAULT_COST[itemNo];
       for(int lv = 0; lv < itemLv; lv++) {
-         cost *= 1.12f;
+         cost *= 1 + ItemManager.ITEM_COST_RATIO_BY_LV;
       }
       return cost;
    }
@@ -219,7 +219,7 @@ public class DataManager {
 
    public static ulong GetUsedCapitalInGame() {
       double used = 0;
-      for(int i = 0; i < 13; i++) {
+      for(int i = 0; i < ItemManager.NORMAL_ITEM_SUM; i++) {
          int lvCount = DataManager.GetNormalItemLevel(i);
          // Summing stops at the first item with level 0, so items after it are not counted.
          if(lvCount == 0) {
@@ -236,12 +236,12 @@ public class DataManager {
    /// Returns the index of the first item still at level 0, or 13 once all 13 items have a level.
    /// </summary>
    public static int GetUnlockItemNomber() {
-      for(int i = 0; i < 13; i++) {
+      for(int i = 0; i < ItemManager.NORMAL_ITEM_SUM; i++) {
          if(DataManager.GetNormalItemLevel(i) == 0) {
             return i;
          }
       }
-      return 13;
+      return ItemManager.NORMAL_ITEM_SUM;
    }
 
    public static int GetNormalItemLevel(int itemNo) {
@@ -488,7 +488,7 @@ public class DataManager {
       // Gives the seconds the boost still had left when the app went to sleep. The value is
       // negative if the boost had already ended before sleep. The stored sleep time must be
       // non-empty, or the conversion above throws.
-      return (double) (boostEndTime - DataManager.GetAppIntoSleepTimeLong()) / 10000000;
+      return (double) (boostEndTime - DataManager.GetAppIntoSleepTimeLong()) / DataManager.NANO;
    }
 
    // アイテム10%OFF

@@ -16,8 +16,7 @@ public class GameListView : MonoBehaviour {
         CloseScrollViewArea.SetActive(false);
         
         // A fixed 10 buttons are built, so the link manager's arrays need at least 10 entries.
-        int length = 10;
-        for (int i = 0; i < length; i++)
+        for (int i = 0; i < CharisoLinkManager.ANDROID_ITEM_SUM; i++)
         {
             var obj = Instantiate(GameBtnPrefab) as GameObject;
             //表示させる

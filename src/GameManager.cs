@@ -39,7 +39,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 	float carElapsed;
 	public GameObject[] Cars;
 	float bikeElapsed;
-	public GameObject[] Buildings = new GameObject[13];
+	public GameObject[] Buildings = new GameObject[ItemManager.NORMAL_ITEM_SUM];
 	public GameObject BikePrefab;
 	public GameObject NewBikerPrefab;
 	int newBikerCount;
@@ -121,7 +121,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		adElapsed += Time.deltaTime;
 		// The timer keeps running while an idling-ad boost is active or no movie is ready. The
 		// offer then shows on the first frame both allow, and waits another 60 s.
-		if (this.adElapsed > 60f && !DataManager.IsIdlingAdBoost () && AppManager.Instance.IsPreparedAdMovie ()) {
+		if (this.adElapsed > DataManager.BOOST_AD_GAME_STARTING_IDLE_TIME && !DataManager.IsIdlingAdBoost () && AppManager.Instance.IsPreparedAdMovie ()) {
 			this.adElapsed = 0f;
 			PopUpManager.Instance.PopAdPopUp ();
 		}

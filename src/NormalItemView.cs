@@ -37,7 +37,7 @@ public class NormalItemView : SingletonMonoBehaviour<NormalItemView> {
 	/// Holds one cost per investment item. A value of 0 means the item is locked or not listed, -1
 	/// means it is at max level, and any other value is the next purchase price.
 	/// </summary>
-	double[] normalItemCosts = new double[13];
+	double[] normalItemCosts = new double[ItemManager.NORMAL_ITEM_SUM];
 
 	void Start () {
 		isOpen = false;
@@ -137,7 +137,7 @@ public class NormalItemView : SingletonMonoBehaviour<NormalItemView> {
 
 		int unlockNum = DataManager.GetUnlockItemNomber ();
 		// Always builds all 13 nodes. Those beyond the next unlockable one are shown locked.
-		for (int i = 0; i < 13; i++) {
+		for (int i = 0; i < ItemManager.NORMAL_ITEM_SUM; i++) {
 			GameObject nodeObj = Instantiate (NormalItemNodePrefab);
 
 			nodeObj.transform.SetParent (Content.transform);
@@ -156,7 +156,7 @@ public class NormalItemView : SingletonMonoBehaviour<NormalItemView> {
 	void CreateSpecialItemList() {
 		ResetItemList ();
 
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < ItemManager.SPECIAL_ITEM_SUM_FOR_REAL; i++) {
 			// Slot 0 is the starter set and only appears while its offer is active.
 			if (i == 0 && !DataManager.IsActiveItemOfferTime ()) { continue; }
 

@@ -24,7 +24,7 @@ public class WalkerControler : MonoBehaviour {
 			this.gameObject.transform.localPosition = new Vector3 (pos.x + Speed, nextY, pos.z);
 
 			// Destroy OutSide
-			if (this.gameObject.transform.localPosition.x > 460f || this.gameObject.transform.localPosition.y < -550f) {
+			if (this.gameObject.transform.localPosition.x > 460f || this.gameObject.transform.localPosition.y < GameManager.BASE_Y_DEAD) {
 				Destroy (this.gameObject);
 			} 
 		} else {
