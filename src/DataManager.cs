@@ -621,8 +621,7 @@ public class DataManager {
          return 0;
       }
       long now = System.DateTime.Now.Ticks;
-      long start = time;
-      double ticks = now - start;
+      double ticks = now - time;
       return ticks / DataManager.NANO;
    }
 

@@ -18,7 +18,7 @@ public class GameListView : MonoBehaviour {
         // A fixed 10 buttons are built, so the link manager's arrays need at least 10 entries.
         for (int i = 0; i < CharisoLinkManager.ANDROID_ITEM_SUM; i++)
         {
-            var obj = Instantiate(GameBtnPrefab) as GameObject;
+            var obj = Instantiate(GameBtnPrefab);
             //表示させる
             obj.GetComponent<GameItemBtn>().SetUp(i);
             // Parented after creation, so the scale is reset to 1 to undo any canvas scaling.

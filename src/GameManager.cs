@@ -140,7 +140,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		if (DataManager.IsActiveAdBoost ()) {
 			if(batchAd == null)
 			{
-				batchAd = Instantiate(BatchPrefab) as GameObject;
+				batchAd = Instantiate(BatchPrefab);
 				batchAd.transform.SetParent(BatchBase.transform);
 				batchAd.name = "B_Ad";
 				batchAd.transform.localScale = new Vector3 (1, 1, 1);
@@ -155,7 +155,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		if (DataManager.IsActive400Boost ()) {
 			if(batch4b == null)
 			{
-				batch4b = Instantiate(BatchPrefab) as GameObject;
+				batch4b = Instantiate(BatchPrefab);
 				batch4b.transform.SetParent(BatchBase.transform);
 				batch4b.transform.localScale = new Vector3 (1, 1, 1);
 				batch4b.name = "B_4b";
@@ -172,7 +172,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		if (DataManager.IsActive2000Boost ()) {
 			if(batch20b == null)
 			{
-				batch20b = Instantiate(BatchPrefab) as GameObject;
+				batch20b = Instantiate(BatchPrefab);
 				batch20b.transform.SetParent(BatchBase.transform);
 				batch20b.transform.localScale = new Vector3 (1, 1, 1);
 				batch20b.name = "B_20b";
@@ -189,7 +189,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		if (DataManager.IsActiveCamera ()) {
 			if(batchCam == null)
 			{
-				batchCam = Instantiate(BatchPrefab) as GameObject;
+				batchCam = Instantiate(BatchPrefab);
 				batchCam.transform.SetParent(BatchBase.transform);
 				batchCam.transform.localScale = new Vector3 (1, 1, 1);
 				batchCam.name = "B_Cam";
@@ -217,7 +217,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 	
 	void CreateWalker ()
 	{
-		GameObject walker = Instantiate (WalkerPrefab) as GameObject;
+		GameObject walker = Instantiate (WalkerPrefab);
 		// SetParent keeps world scale by changing local scale, so the prefab's local scale is
 		// saved here and restored after parenting.
 		var scale = walker.transform.localScale;
@@ -238,7 +238,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 	{
 		// Integer Range excludes the maximum, so only Cars[0] and Cars[1] are used.
 		int id = UnityEngine.Random.Range (0, 2);
-		GameObject car = Instantiate (Cars [id]) as GameObject;
+		GameObject car = Instantiate (Cars [id]);
 		var scale = car.transform.localScale;
 		car.transform.SetParent (this.Base.transform);
 		// Starts 100 left of the edge, raised along the road slope: -100 * -0.201 = 20.1, giving
@@ -252,7 +252,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 	}
 	
 	void CreateBike(bool isBouhtCarCompany){ //低速の車
-		GameObject bike = Instantiate (BikePrefab) as GameObject;
+		GameObject bike = Instantiate (BikePrefab);
 		var scale = bike.transform.localScale;
 		bike.transform.SetParent (this.Base.transform);
 		if (!isBouhtCarCompany) {
@@ -271,7 +271,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 	void CreateNewBiker(){
 		if (newBikerElapsed > 0f)
 			return;
-		GameObject newBiker = Instantiate (NewBikerPrefab) as GameObject;
+		GameObject newBiker = Instantiate (NewBikerPrefab);
 		var scale = newBiker.transform.localScale;
 		newBiker.transform.SetParent (this.Base.transform);
 		Vector3 startPos = new Vector3 ();
@@ -360,7 +360,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 	/// </summary>
 	public void UpdateUIwithFirstItem (int itemID)
 	{
-		GameObject smoke = Instantiate (SmokePrefab) as GameObject;
+		GameObject smoke = Instantiate (SmokePrefab);
 		switch (itemID) {
 		case 6:
 		case 8:
@@ -389,7 +389,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		SoundManager.SeCoin ();
 		// The coin has no parent, so the world point is used directly as its position.
 		Vector3 tp = Input.mousePosition;
-		GameObject coin = Instantiate (CoinPrefab) as GameObject;
+		GameObject coin = Instantiate (CoinPrefab);
 		tp = Camera.main.ScreenToWorldPoint (tp);
 		coin.transform.localPosition = new Vector3 (tp.x, tp.y, 0);
 		
@@ -400,7 +400,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 
 	public void PopIncome (ulong tapIncome)
 	{
-		GameObject paramText = Instantiate (TapTextPrefab) as GameObject;
+		GameObject paramText = Instantiate (TapTextPrefab);
 		paramText.transform.SetParent (this.Base.transform);
 		paramText.transform.localScale = new Vector3 (1, 1, 1);
 		paramText.transform.localPosition = new Vector3 (0, 420, 0);

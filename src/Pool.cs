@@ -17,7 +17,7 @@ public class Pool : MonoBehaviour
             
 		//プールの数だけゲームオブジェクトを生成
 		for (int i = 0; i < ObjectPool.Length; i++) {
-			ObjectPool [i] = (GameObject)Instantiate (ObjectToPool);
+			ObjectPool [i] = Instantiate (ObjectToPool);
 			ObjectPool [i].SetActive (false);
 		}
 	}
@@ -40,7 +40,7 @@ public class Pool : MonoBehaviour
 				}
 			} else {
 				//i番目のオブジェクトが生成されていない場合、新しく生成する
-				ObjectPool [i] = (GameObject)Instantiate (ObjectToPool);
+				ObjectPool [i] = Instantiate (ObjectToPool);
 				ObjectPool [i].SetActive (false);
 			}
 		}

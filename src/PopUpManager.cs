@@ -80,7 +80,7 @@ public class PopUpManager : SingletonMonoBehaviour<PopUpManager> {
             // Shows what would have been earned without the sleeping-power cut, by dividing it
             // back out.
             float noCameraRate = 1 / DataManager.GetSleepingPower();
-            dialog.GetComponent<WakeUpPopUpDialog>().SetIdleIncome(string.Format("{0:#,0}", ((float)sleepingCapital) * noCameraRate) + "C");
+            dialog.GetComponent<WakeUpPopUpDialog>().SetIdleIncome(string.Format("{0:#,0}", sleepingCapital * noCameraRate) + "C");
             AppManager.Instance.PopScene("WakeUpPopUpNoCam");
         } else
         {
