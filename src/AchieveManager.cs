@@ -355,36 +355,36 @@ public class AchieveManager : SingletonMonoBehaviour<AchieveManager> {
 	}
 
 	public static string GetRibonMessageByAchievementIndex(int achievementIndex){
-		string massage = string.Empty;
+		string message = string.Empty;
 
 		if (achievementIndex <= 24 && achievementIndex % 2 == 1) {
-			massage = "最大";
+			message = "最大";
 		}else if(achievementIndex == 25){
-			massage = "七回";
+			message = "七回";
 		}else if(achievementIndex == 26){
-			massage = "百回";
+			message = "百回";
 		}else if(achievementIndex == 27){
-			massage = "千回";
+			message = "千回";
 		}else if(achievementIndex == 29 || achievementIndex == 31){
-			massage = "三回";
+			message = "三回";
 		}else if(achievementIndex == 35){
-			massage = "一億";
+			message = "一億";
 		}else if(achievementIndex == 36){
-			massage = "千億";
+			message = "千億";
 		}else if(achievementIndex == 37){
-			massage = "百兆";
+			message = "百兆";
 		}else if(achievementIndex == 38){
-			massage = "十京";
+			message = "十京";
 		}else if(achievementIndex == 40){
-			massage = "秒速千";
+			message = "秒速千";
 		}else if(achievementIndex == 41){
-			massage = "秒速十万";
+			message = "秒速十万";
 		}else if(achievementIndex == 42){
-			massage = "秒速一億";
+			message = "秒速一億";
 		}else if(achievementIndex == 43){
-			massage = "秒速一兆";
+			message = "秒速一兆";
 		}
 
-		return massage;
+		return message;
 	}
 }

@@ -52,10 +52,9 @@ public class DataManager {
    private const string PP_NORMAL_ITEM_LEVEL = "normalItemLevel_";
    private const string PP_APP_INTO_SLEEP_TIME = "appIntoSleepTime";
    /// <summary>
-   /// DateTime ticks are 100-nanosecond units, so this value is ticks per second and turns a tick
-   /// difference into seconds.
+   /// DateTime ticks are 100-nanosecond units; dividing a tick difference by this gives seconds.
    /// </summary>
-   private const int NANO = 10000000;
+   private const int TICKS_PER_SECOND = 10000000;
    public static ulong AllCapitalInGame = 0U;
    public static double MaxIncomeSpeed = 0;
    /// <summary>
@@ -483,12 +482,12 @@ public class DataManager {
    private static double GetBoostActivedTimeFromSleep(string Key, long duration) {
       // The duration is in seconds and the start time in ticks, so the duration is scaled to ticks
       // first. For example, the 86400 s boost adds 864,000,000,000 ticks to its start time.
-      long boostEndTime = DataManager.GetBoostStartTime(Key) + duration * DataManager.NANO;
+      long boostEndTime = DataManager.GetBoostStartTime(Key) + duration * DataManager.TICKS_PER_SECOND;
       Debug.Log("end:" + boostEndTime + " sleep:" + DataManager.GetAppIntoSleepTimeLong());
       // Gives the seconds the boost still had left when the app went to sleep. The value is
       // negative if the boost had already ended before sleep. The stored sleep time must be
       // non-empty, or the conversion above throws.
-      return (double) (boostEndTime - DataManager.GetAppIntoSleepTimeLong()) / DataManager.NANO;
+      return (double) (boostEndTime - DataManager.GetAppIntoSleepTimeLong()) / DataManager.TICKS_PER_SECOND;
    }
 
    // アイテム10%OFF
@@ -622,7 +621,7 @@ public class DataManager {
       }
       long now = System.DateTime.Now.Ticks;
       double ticks = now - time;
-      return ticks / DataManager.NANO;
+      return ticks / DataManager.TICKS_PER_SECOND;
    }
 
    public static string GetTimeOfTicketSupply()
