@@ -278,24 +278,21 @@ public class DataManager {
 
    //カメラ起動
    public static void BuyCamera() {
-      {
-         PlayerPrefs.SetString(DataManager.PP_CAMERA_START_TIME, System.DateTime.Now.Ticks.ToString());
-         cameraStartTime = GetBoostStartTime(DataManager.PP_CAMERA_START_TIME);
-         AchieveManager.ReportAchivement(AchivementIndex.monitoring, 1f);
+      PlayerPrefs.SetString(DataManager.PP_CAMERA_START_TIME, System.DateTime.Now.Ticks.ToString());
+      cameraStartTime = GetBoostStartTime(DataManager.PP_CAMERA_START_TIME);
+      AchieveManager.ReportAchivement(AchivementIndex.monitoring, 1f);
 
-         // The strength is picked at random from the table and saved, so the same value is used
-         // after a restart.
-         float itemAffect = ItemManager.CAMERA_AFFECT[UnityEngine.Random.Range(0, ItemManager.CAMERA_AFFECT.Length)];
-         DataManager.cameraPower = itemAffect;
-         PlayerPrefs.SetFloat(DataManager.PP_CAMERA_POWER, itemAffect);
-         SingletonMonoBehaviour<PopUpManager>.Instance.PopGachaPopUp(SPECIAL_ITEM_INDEX.CAMERA, itemAffect);
+      // The strength is picked at random from the table and saved, so the same value is used
+      // after a restart.
+      float itemAffect = ItemManager.CAMERA_AFFECT[UnityEngine.Random.Range(0, ItemManager.CAMERA_AFFECT.Length)];
+      DataManager.cameraPower = itemAffect;
+      PlayerPrefs.SetFloat(DataManager.PP_CAMERA_POWER, itemAffect);
+      SingletonMonoBehaviour<PopUpManager>.Instance.PopGachaPopUp(SPECIAL_ITEM_INDEX.CAMERA, itemAffect);
 
-         // The purchase count is read and incremented after the popup, and is only written at the
-         // end of this method.
-         int cameraCount = GetBuyCameraCount() + 1;
-         PlayerPrefs.SetInt(DataManager.PP_CAMERA_COUNT, cameraCount);
-
-      }
+      // The purchase count is read and incremented after the popup, and is only written at the
+      // end of this method.
+      int cameraCount = GetBuyCameraCount() + 1;
+      PlayerPrefs.SetInt(DataManager.PP_CAMERA_COUNT, cameraCount);
    }
 
    public static void ClearCamera() {
@@ -519,23 +516,20 @@ public class DataManager {
 
    //400%増
    public static void Buy400Boost() {
-      {
-         PlayerPrefs.SetString(DataManager.PP_BOOST_400_START_TIME, System.DateTime.Now.Ticks.ToString());
-         DataManager.boost400StartTime = GetBoostStartTime(DataManager.PP_BOOST_400_START_TIME);
+      PlayerPrefs.SetString(DataManager.PP_BOOST_400_START_TIME, System.DateTime.Now.Ticks.ToString());
+      DataManager.boost400StartTime = GetBoostStartTime(DataManager.PP_BOOST_400_START_TIME);
 
-         float itemAffect = ItemManager.BOOST_400_AFFECT[UnityEngine.Random.Range(0, ItemManager.BOOST_400_AFFECT.Length)];
-         DataManager.boost400Power = itemAffect;
-         PlayerPrefs.SetFloat(DataManager.PP_BOOST_400_POWER, itemAffect);
-         SingletonMonoBehaviour<PopUpManager>.Instance.PopGachaPopUp(SPECIAL_ITEM_INDEX.BOOST_400, itemAffect);
-         AchieveManager.ReportAchivement(AchivementIndex.magazinead, 1f);
+      float itemAffect = ItemManager.BOOST_400_AFFECT[UnityEngine.Random.Range(0, ItemManager.BOOST_400_AFFECT.Length)];
+      DataManager.boost400Power = itemAffect;
+      PlayerPrefs.SetFloat(DataManager.PP_BOOST_400_POWER, itemAffect);
+      SingletonMonoBehaviour<PopUpManager>.Instance.PopGachaPopUp(SPECIAL_ITEM_INDEX.BOOST_400, itemAffect);
+      AchieveManager.ReportAchivement(AchivementIndex.magazinead, 1f);
 
-         int boost400Count = GetBuy400BoostCount() + 1;
-         if(boost400Count >= 3) {
-            AchieveManager.ReportAchivement(AchivementIndex.magazinead_three, 1f);
-         }
-         PlayerPrefs.SetInt(DataManager.PP_BOOST_400_COUNT, boost400Count);
-
+      int boost400Count = GetBuy400BoostCount() + 1;
+      if(boost400Count >= 3) {
+         AchieveManager.ReportAchivement(AchivementIndex.magazinead_three, 1f);
       }
+      PlayerPrefs.SetInt(DataManager.PP_BOOST_400_COUNT, boost400Count);
    }
 
    public static void ReadyAdBoost() {
